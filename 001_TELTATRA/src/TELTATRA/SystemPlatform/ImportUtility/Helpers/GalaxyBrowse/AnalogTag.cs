@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TELTATRA.Source.ArchestrA.GRAccess.Browser;
+
+namespace TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse
+{
+    /// <summary>
+    /// Analog tag with four limit alarms. A limit with no matching source alarm gets a disabled
+    /// default Alarm, so none of the four is ever null.
+    /// </summary>
+    public class AnalogTag : Tag
+    {
+        public readonly Alarm HiHi;
+        public readonly Alarm Hi;
+        public readonly Alarm Lo;
+        public readonly Alarm LoLo;
+
+        public AnalogTag(GalaxyObject galaxyObject) : base(galaxyObject)
+        {
+            // Only objects based on "AnalogDevice" are accepted. Any other object throws, so
+            // callers must check the type first.
+            if (galaxyObject.BasedOn != "AnalogDevice")
+            {
+                throw new ArgumentException();
+            }
+
+            HiHi = new Alarm(
+                galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.HiHi));
+            Hi =
+                new Alarm(
+                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.Hi));
+            Lo =
+                new Alarm(
+                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.Lo));
+            LoLo =
+                new Alarm(
+                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.LoLo));
+        }
+
+        /// <summary>
+        /// Builds the tag for one field of an object, named "object.field". The IO limit alarm
+        /// types are used here instead of the object-level HiHi/Hi/Lo/LoLo types.
+        /// </summary>
+        public AnalogTag(GalaxyObject galaxyObject, GalaxyField field)
+        {
+            Tagname = Itemname = galaxyObject.Tagname + "." + field.Name;
+            Description = field.Description;
+            Area = GetArea(galaxyObject);
+            HiHi = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.IOHiHi));
+            Hi = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.IOHi));
+            Lo = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.IOLo));
+            LoLo = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.IOLoLo));
+        }
+
+        /// <summary>
+        /// The highest native priority across the four limits. Missing limits count as 0, so with
+        /// no alarms at all the result is 0.
+        /// </summary>
+        public override int Priority
+        {
+            get
+            {
+                return
+                    (new List<int>
+                            {
+                                HiHi.NativePriority,
+                                Hi.NativePriority,
+                                Lo.NativePriority,
+                                LoLo.NativePriority,
+                            })
+                        .Max();
+            }
+        }
+    }
+}
