@@ -6,8 +6,6 @@ using FTTXImportUtility.Utility;
 
 namespace FTTXImportUtility
 {
-    public delegate void OnRemoveClick(object sender, EventArgs e);
-
     public class UCMap : UserControl
     {
         private IContainer components;
