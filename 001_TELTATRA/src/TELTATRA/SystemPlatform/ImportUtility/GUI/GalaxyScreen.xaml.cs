@@ -95,8 +95,8 @@ namespace TELTATRA.SystemPlatform.ImportUtility.GUI
             }
             catch (Exception ex)
             {
-                // If CheckVersion or GetAccessName throws, IsBusy is not reset in this block and
-                // stays true.
+                // A check that throws must not leave the screen covered by the busy indicator.
+                vm.IsBusy = false;
                 MessageBox.Show(ex.Message);
             }
         }

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using TELTATRA.SystemPlatform.ImportUtility.GUI.Dialogs;
 using TELTATRA.SystemPlatform.ImportUtility.Helpers;
+using GalaxyBrowse = TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse;
 using Telerik.Windows.Controls;
 
 namespace TELTATRA.SystemPlatform.ImportUtility.GUI
@@ -27,10 +28,9 @@ namespace TELTATRA.SystemPlatform.ImportUtility.GUI
             // the DataContext is not yet set there.
             Loaded += (s, a) =>
             {
-                // This selects the first item before the groups are loaded, so it has no effect
-                // while the combo box is still empty.
-                GroupComboBox.SelectedIndex = 0;
+                // The groups are loaded first, so that there is a first item to select.
                 (DataContext as PageState)?.GetGroupsFromMDB();
+                GroupComboBox.SelectedIndex = 0;
             };
         }
 

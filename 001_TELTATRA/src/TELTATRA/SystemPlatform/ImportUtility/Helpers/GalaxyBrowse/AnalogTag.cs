@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TELTATRA.Source.ArchestrA.GRAccess.Browser;
+using Enumerations = TELTATRA.Source.ArchestrA.GRAccess.Browser.Enumerations;
 
 namespace TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse
 {
@@ -26,16 +27,16 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse
             }
 
             HiHi = new Alarm(
-                galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.HiHi));
+                galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.AnalogDeviceHiHi));
             Hi =
                 new Alarm(
-                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.Hi));
+                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.AnalogDeviceHi));
             Lo =
                 new Alarm(
-                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.Lo));
+                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.AnalogDeviceLo));
             LoLo =
                 new Alarm(
-                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.LoLo));
+                    galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.AnalogDeviceLoLo));
         }
 
         /// <summary>
@@ -47,10 +48,10 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse
             Tagname = Itemname = galaxyObject.Tagname + "." + field.Name;
             Description = field.Description;
             Area = GetArea(galaxyObject);
-            HiHi = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.IOHiHi));
-            Hi = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.IOHi));
-            Lo = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.IOLo));
-            LoLo = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.IOLoLo));
+            HiHi = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.FieldHiHi));
+            Hi = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.FieldHi));
+            Lo = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.FieldLo));
+            LoLo = new Alarm(field.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.FieldLoLo));
         }
 
         /// <summary>

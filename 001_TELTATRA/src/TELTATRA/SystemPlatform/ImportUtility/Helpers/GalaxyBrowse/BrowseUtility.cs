@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using TELTATRA.Source.ArchestrA.GRAccess.Browser;
+using Enumerations = TELTATRA.Source.ArchestrA.GRAccess.Browser.Enumerations;
 
 namespace TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse;
 
@@ -66,7 +67,7 @@ internal class BrowseUtility
                 {
                     if (cancellationToken.IsCancellationRequested) break;
 
-                    if (fv.Type == Enumerations.FieldType.Numeric)
+                    if (fv.Type == Enumerations.FieldType.Analog)
                         tags.Add(new AnalogTag(o, fv));
                     else
                         tags.Add(new DigitalTag(o, fv));

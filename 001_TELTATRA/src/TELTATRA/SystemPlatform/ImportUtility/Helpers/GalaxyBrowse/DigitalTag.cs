@@ -1,5 +1,6 @@
 using System.Linq;
 using TELTATRA.Source.ArchestrA.GRAccess.Browser;
+using Enumerations = TELTATRA.Source.ArchestrA.GRAccess.Browser.Enumerations;
 
 namespace TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse
 {
@@ -12,7 +13,7 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse
 
         public DigitalTag(GalaxyObject galaxyObject) : base(galaxyObject)
         {
-            Alarm = new Alarm(galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.Discrete));
+            Alarm = new Alarm(galaxyObject.Alarms.FirstOrDefault(o => o.Type == Enumerations.AlarmType.DiscreteDeviceActive1));
         }
 
         public DigitalTag(GalaxyObject galaxyObject, GalaxyField field)
