@@ -1,5 +1,3 @@
-using System.Collections;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;

@@ -9,15 +9,16 @@ namespace ArchestrA.GRAccess
 	public class GRAccessApp : IGRAccess
 	{
 		private const int REGDB_E_CLASSNOTREG = unchecked((int)0x80040154);
+		private const string NOT_INSTALLED = "The GRAccess COM server is not installed on this machine.";
 
 		public GRAccessApp()
 		{
-			throw new COMException("The GRAccess COM server is not installed on this machine.", REGDB_E_CLASSNOTREG);
+			throw new COMException(NOT_INSTALLED, REGDB_E_CLASSNOTREG);
 		}
 
 		public IGalaxies QueryGalaxies(string GRNodeName = null)
 		{
-			throw new COMException("The GRAccess COM server is not installed on this machine.", REGDB_E_CLASSNOTREG);
+			throw new COMException(NOT_INSTALLED, REGDB_E_CLASSNOTREG);
 		}
 	}
 }
