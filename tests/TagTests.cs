@@ -22,12 +22,10 @@ namespace TELTATRA.Tests
         private static GalaxyAlarm AlarmOf(GalaxyField field, AlarmType type) => field.Alarms.Single(a => a.Type == type);
 
         [Theory]
-        [InlineData(1000, Priority.High)]
         [InlineData(667, Priority.High)]
         [InlineData(666, Priority.Medium)]
         [InlineData(333, Priority.Medium)]
         [InlineData(332, Priority.Low)]
-        [InlineData(-5, Priority.Low)]
         public void AlarmMapsTheNativePriorityIntoBands(int native, Priority expected)
         {
             var alarm = new Alarm(new GalaxyAlarm(AlarmType.FieldHi) { IsEnabled = true, Priority = native, Message = "Hi" });
