@@ -193,6 +193,8 @@ namespace TELTATRA.Tests
             Assert.Equal(new[] { "Order No" }, Source.Items.Cast<SPField>().Select(f => f.Title));
             Assert.Equal(_source.Fields.Cast<SPField>(), Target.Items.Cast<SPField>());
             Assert.Empty(Mappings.Items);
+            Assert.Empty(_form.RoadMap);
+            Assert.Equal("Result: 0 mappings", Count);
         }
     }
 }

@@ -59,9 +59,11 @@ namespace FTTXImportUtility
 				return;
 			}
 			// RoadMap is keyed by target field Id, so removing by that Id drops the pair the
-			// selected entry shows.
+			// selected entry shows; a pair still listed for the same target takes its place.
 			RoadMap.Remove((listBoxRoadMap.SelectedItem as ItemTag).TargetField.Id);
 			listBoxRoadMap.Items.Remove(listBoxRoadMap.SelectedItem);
+			foreach (ItemTag item in listBoxRoadMap.Items)
+				RoadMap[item.TargetField.Id] = item;
 			this.SetMappingCount(listBoxRoadMap.Items.Count);
 		}
 
@@ -207,13 +209,15 @@ namespace FTTXImportUtility
 		}
 
 		/// <summary>
-		/// Clears only the displayed pairs; RoadMap keeps its entries.
+		/// Clears the displayed pairs and RoadMap, since they map the fields of the old lists.
 		/// </summary>
 		public void SetSources(SPList sourceList, SPList targetList)
 		{
 			SourceList = sourceList;
 			TargetList = targetList;
 			listBoxRoadMap.Items.Clear();
+			RoadMap.Clear();
+			this.SetMappingCount(0);
 			FillLists();
 		}
 

@@ -95,8 +95,10 @@ namespace TELTATRA.SystemPlatform.ImportUtility.GUI
             }
             catch (Exception ex)
             {
-                // A check that throws must not leave the screen covered by the busy indicator.
+                // A check that throws must not leave the screen covered by the busy indicator,
+                // nor let the wizard advance with a file that was never checked.
                 vm.IsBusy = false;
+                vm.CanAdvance = false;
                 MessageBox.Show(ex.Message);
             }
         }

@@ -53,10 +53,9 @@ namespace TELTATRA.SystemPlatform.ImportUtility.GUI
             {
                 vm.AddGroup(dialog.NewGroup);
                 vm.NewGroupName = dialog.NewGroup;
+                // The group just added is the last one; a cancelled dialog keeps the selection.
+                GroupComboBox.SelectedIndex = GroupComboBox.Items.Count - 1;
             }
-            // This runs even when the dialog was cancelled, so the last group is always selected
-            // afterwards. On an empty list it gives -1, which clears the selection.
-            GroupComboBox.SelectedIndex = GroupComboBox.Items.Count - 1;
         }
 
         /// <summary>

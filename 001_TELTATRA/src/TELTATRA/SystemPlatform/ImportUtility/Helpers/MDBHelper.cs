@@ -133,15 +133,17 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
                 OleDbDataAdapter digitalAssignmentAdapter;
                 OleDbDataAdapter analogAssignmentAdapter;
 
-                // Unique names are taken from the database before any new rows are added, so every
-                // lookup sees only rows that are already stored.
+                // Unique names are taken before any new rows are added, so every lookup checks the
+                // stored rows and the names already given to earlier tags of this batch.
+                var batchTagnames = new List<string>();
                 foreach (var tag in galaxyTags)
                 {
                     // First get a tagname for the item.  If the new tagname based on the itemname already exist,
                     // add a (n) to the itemname to generate a unique tagname.
                     // It has to be done first since the item might of already been added since tagnames can
                     // be assigned to both analog and digital.  That needs to be checked first
-                    tag.Tagname = GetTagname(tag.Itemname, connection);
+                    tag.Tagname = GetTagname(tag.Itemname, connection, batchTagnames);
+                    batchTagnames.Add(tag.Tagname);
                 }
 
                 // The three tables are loaded in full, so the adapters know their schemas when
@@ -190,13 +192,14 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
         /// <summary>
         /// Adds a counter suffix until the name is free. For example, if "Pump.PV" and "Pump.PV -
         /// (1)" already exist, the result is "Pump.PV - (2)". The suffix is always built from the
-        /// original item name, never stacked.
+        /// original item name, never stacked. A name in batchTagnames is taken too, compared
+        /// without case like the database's own text comparison.
         /// </summary>
-        private static string GetTagname(string itemname, OleDbConnection connection)
+        private static string GetTagname(string itemname, OleDbConnection connection, List<string> batchTagnames)
         {
             var tagname = itemname;
             var count = 0;
-            while (TagExists(tagname, connection))
+            while (TagExists(tagname, connection) || batchTagnames.Contains(tagname, StringComparer.OrdinalIgnoreCase))
             {
                 count++;
                 tagname = string.Format("{0} - ({1})", itemname, count);
