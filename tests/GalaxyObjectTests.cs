@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using TELTATRA.Source.ArchestrA.GRAccess.Browser;
 using TELTATRA.Source.ArchestrA.GRAccess.Browser.Enumerations;
 using Xunit;
@@ -47,6 +49,24 @@ namespace TELTATRA.Tests
             level.Alarms.Single(a => a.Type == AlarmType.FieldHi).IsEnabled = true;
 
             Assert.True(tank.IsAlarmed);
+        }
+
+        [Fact]
+        public void AnObjectWithItsFieldsSurvivesBinarySerialization()
+        {
+            var tank = new GalaxyObject("Tank_001", "$UserDefined") { Area = "Area_01" };
+            tank.Fields.Add(new GalaxyField("Level", FieldType.Analog));
+            var formatter = new BinaryFormatter();
+            using (var stream = new MemoryStream())
+            {
+                formatter.Serialize(stream, tank);
+                stream.Position = 0;
+                var copy = (GalaxyObject)formatter.Deserialize(stream);
+
+                Assert.Equal("Tank_001", copy.Tagname);
+                Assert.Equal("Area_01", copy.Area);
+                Assert.Equal("Level", copy.Fields.Single().Name);
+            }
         }
 
         [Theory]

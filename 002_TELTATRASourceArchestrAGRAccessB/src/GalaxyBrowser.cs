@@ -65,14 +65,23 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
         public List<LightGalaxyObject> GetLightObjectInfos(string galaxyName, string username, string password)
         {
             var app = new GRAccessApp();
-            IGalaxies galaxies;
-            IGalaxy galaxy;
-            GetGalaxyAndLogin(galaxyName, username, password, app, out galaxies, out galaxy);
-            var objectInfos = GetLightweightObjectInfos(galaxy);
-
-            Marshal.FinalReleaseComObject(galaxy);
-            Marshal.FinalReleaseComObject(galaxies);
-            Marshal.FinalReleaseComObject(app);
+            IGalaxies galaxies = null;
+            IGalaxy galaxy = null;
+            List<LightGalaxyObject> objectInfos;
+            try
+            {
+                GetGalaxyAndLogin(galaxyName, username, password, app, out galaxies, out galaxy);
+                objectInfos = GetLightweightObjectInfos(galaxy);
+            }
+            finally
+            {
+                // Released on the error path too, so a failed login or read leaks no COM object.
+                if (galaxy != null)
+                    Marshal.FinalReleaseComObject(galaxy);
+                if (galaxies != null)
+                    Marshal.FinalReleaseComObject(galaxies);
+                Marshal.FinalReleaseComObject(app);
+            }
 
             return objectInfos;
         }
@@ -84,20 +93,28 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
         public List<GalaxyObject> GetObjectInfos(string galaxyName, string username, string password, CancellationToken cancellationToken, List<string> tagnames = null)
         {
             var app = new GRAccessApp();
-            IGalaxies galaxies;
-            IGalaxy galaxy;
+            IGalaxies galaxies = null;
+            IGalaxy galaxy = null;
             var objectInfos = new List<GalaxyObject>();
 
-            GetGalaxyAndLogin(galaxyName, username, password, app, out galaxies, out galaxy);
+            try
+            {
+                GetGalaxyAndLogin(galaxyName, username, password, app, out galaxies, out galaxy);
 
-            // A token that is cancelled after login returns an empty list, but the COM objects are
-            // still released below.
-            if (!cancellationToken.IsCancellationRequested)
-                objectInfos = GetObjectInfos(cancellationToken, galaxy, tagnames);
-
-            Marshal.FinalReleaseComObject(galaxy);
-            Marshal.FinalReleaseComObject(galaxies);
-            Marshal.FinalReleaseComObject(app);
+                // A token that is cancelled after login returns an empty list, but the COM objects
+                // are still released below.
+                if (!cancellationToken.IsCancellationRequested)
+                    objectInfos = GetObjectInfos(cancellationToken, galaxy, tagnames);
+            }
+            finally
+            {
+                // Released on the error path too, as in GetLightObjectInfos.
+                if (galaxy != null)
+                    Marshal.FinalReleaseComObject(galaxy);
+                if (galaxies != null)
+                    Marshal.FinalReleaseComObject(galaxies);
+                Marshal.FinalReleaseComObject(app);
+            }
 
             return objectInfos;
         }
@@ -127,6 +144,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
         {
             // Area and Host are normalised to empty strings here but left as read in
             // BuildGalaxyObject.
+            IAttributes attributes = gObject.Attributes;
             var curObject = new LightGalaxyObject
             {
                 Tagname = gObject.Tagname,
@@ -134,8 +152,9 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                 Host = gObject.Host ?? string.Empty,
                 DerivedFrom = gObject.DerivedFrom,
                 BasedOn = gObject.basedOn,
-                Description = GetString(gObject.Attributes, "ShortDesc")
+                Description = GetString(attributes, "ShortDesc")
             };
+            Marshal.FinalReleaseComObject(attributes);
             return curObject;
         }
 
@@ -167,7 +186,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                 Area = gObject.Area,
                 Host = gObject.Host,
                 DerivedFrom = gObject.DerivedFrom,
-                Description = GetString(gObject.Attributes, "ShortDesc")
+                Description = GetString(attributes, "ShortDesc")
             };
 
             // Base-template alarms are filled before fields are added, so galaxyObject.Alarms

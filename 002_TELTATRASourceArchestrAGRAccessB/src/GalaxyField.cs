@@ -8,6 +8,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
     /// A field of a galaxy object together with the alarm kinds its field type can raise, fixed
     /// when it is built.
     /// </summary>
+    [System.Serializable]
     public class GalaxyField
     {
         public string Name { get; private set; }

@@ -4,6 +4,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
     /// Plain text description of a galaxy object, without fields or alarms; every property is
     /// optional and may stay null.
     /// </summary>
+    [System.Serializable]
     public class LightGalaxyObject
     {
         public string Tagname { get; set; }
