@@ -135,7 +135,7 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
 
                 // Unique names are taken before any new rows are added, so every lookup checks the
                 // stored rows and the names already given to earlier tags of this batch.
-                var batchTagnames = new List<string>();
+                var batchTagnames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                 foreach (var tag in galaxyTags)
                 {
                     // First get a tagname for the item.  If the new tagname based on the itemname already exist,
@@ -192,14 +192,14 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
         /// <summary>
         /// Adds a counter suffix until the name is free. For example, if "Pump.PV" and "Pump.PV -
         /// (1)" already exist, the result is "Pump.PV - (2)". The suffix is always built from the
-        /// original item name, never stacked. A name in batchTagnames is taken too, compared
-        /// without case like the database's own text comparison.
+        /// original item name, never stacked. A name in batchTagnames is taken too; that set
+        /// compares without case, like the database's own text comparison.
         /// </summary>
-        private static string GetTagname(string itemname, OleDbConnection connection, List<string> batchTagnames)
+        private static string GetTagname(string itemname, OleDbConnection connection, HashSet<string> batchTagnames)
         {
             var tagname = itemname;
             var count = 0;
-            while (TagExists(tagname, connection) || batchTagnames.Contains(tagname, StringComparer.OrdinalIgnoreCase))
+            while (TagExists(tagname, connection) || batchTagnames.Contains(tagname))
             {
                 count++;
                 tagname = string.Format("{0} - ({1})", itemname, count);
