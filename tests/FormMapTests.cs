@@ -26,7 +26,7 @@ namespace TELTATRA.Tests
         private ListBox Source => _form.Find<ListBox>("listBoxSource");
         private ListBox Target => _form.Find<ListBox>("listBoxTarget");
         private ListBox Mappings => _form.Find<ListBox>("listBoxRoadMap");
-        private string Count => _form.Find<Label>("label3").Text;
+        private string Count => _form.Find<Label>("labelResult").Text;
 
         private string Click(string button, string answer = "OK")
         {

@@ -27,7 +27,7 @@ namespace TELTATRA.Tests
                 form.Show();
                 object sender = null;
                 row.RemoveClick += (s, e) => sender = s;
-                var minus = row.Find<Button>("button1");
+                var minus = row.Find<Button>("buttonRemove");
 
                 minus.PerformClick();
                 Assert.Same(row, sender);

@@ -39,7 +39,7 @@ namespace FTTXImportUtility
 			this.labelSourceTitle = new System.Windows.Forms.Label();
 			this.labelTargetTitle = new System.Windows.Forms.Label();
 			this.buttonDefault = new System.Windows.Forms.Button();
-			this.label3 = new System.Windows.Forms.Label();
+			this.labelResult = new System.Windows.Forms.Label();
 			this.buttonRemoveAll = new System.Windows.Forms.Button();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.buttonNewColumn = new System.Windows.Forms.Button();
@@ -144,15 +144,15 @@ namespace FTTXImportUtility
 			this.buttonDefault.UseVisualStyleBackColor = true;
 			this.buttonDefault.Click += new System.EventHandler(this.buttonDefault_Click);
 			// 
-			// label3
+			// labelResult
 			// 
-			this.label3.AutoSize = true;
-			this.label3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-			this.label3.Location = new System.Drawing.Point(4, 235);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(43, 13);
-			this.label3.TabIndex = 10;
-			this.label3.Text = "Result";
+			this.labelResult.AutoSize = true;
+			this.labelResult.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+			this.labelResult.Location = new System.Drawing.Point(4, 235);
+			this.labelResult.Name = "labelResult";
+			this.labelResult.Size = new System.Drawing.Size(43, 13);
+			this.labelResult.TabIndex = 10;
+			this.labelResult.Text = "Result";
 			// 
 			// buttonRemoveAll
 			// 
@@ -182,7 +182,7 @@ namespace FTTXImportUtility
 			this.ClientSize = new System.Drawing.Size(452, 392);
 			this.Controls.Add(this.buttonNewColumn);
 			this.Controls.Add(this.buttonRemoveAll);
-			this.Controls.Add(this.label3);
+			this.Controls.Add(this.labelResult);
 			this.Controls.Add(this.buttonDefault);
 			this.Controls.Add(this.labelTargetTitle);
 			this.Controls.Add(this.labelSourceTitle);
@@ -214,7 +214,7 @@ namespace FTTXImportUtility
 		private System.Windows.Forms.Label labelSourceTitle;
 		private System.Windows.Forms.Label labelTargetTitle;
 		private System.Windows.Forms.Button buttonDefault;
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label labelResult;
 		private Microsoft.SharePoint.SPList _sourceList;
 		private Microsoft.SharePoint.SPList _targetList;
 		private System.Windows.Forms.Button buttonRemoveAll;

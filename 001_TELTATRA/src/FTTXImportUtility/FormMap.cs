@@ -126,10 +126,10 @@ namespace FTTXImportUtility
 				var view = TargetList.DefaultView;
 				if (view != null)
 				{
-					var viewFileds =  view.ViewFields;
-					if (viewFileds != null)
+					var viewFields = view.ViewFields;
+					if (viewFields != null)
 					{
-						viewFileds.Add(destField);
+						viewFields.Add(destField);
 						view.Update();
 					}
 				}
@@ -154,12 +154,12 @@ namespace FTTXImportUtility
 			if (hoverIndex > -1)
 			{
 				var item = source.Items[hoverIndex] as SPField;
-				var tooltipTest = item.InternalName;
+				var tooltipText = item.InternalName;
 				// The tooltip is only reset when the hovered field changes, so it is not re-set on
 				// every mouse move.
 				if (_last != null && !_last.Equals(item))
 				{
-					toolTip1.SetToolTip(source, tooltipTest);
+					toolTip1.SetToolTip(source, tooltipText);
 					_last = item;
 				}
 			}
@@ -173,28 +173,28 @@ namespace FTTXImportUtility
 		{
 			var sourceField = listBoxSource.SelectedItem as SPField;
 			var targetField = listBoxTarget.SelectedItem as SPField;
-			ItemTag kvp = null;
+			ItemTag itemTag = null;
 			if (sourceField is SPFieldLookup)
 			{
 				var message = "Source field {0}({1}) is SPFieldLookup. Do You want extract only text data from it.";
 				DialogResult isSelectedToExtractText = FormUtility.ShowMessageRequest(this, string.Format(message, sourceField.Title, sourceField.InternalName));
 				if (isSelectedToExtractText == DialogResult.Yes)
 				{
-					kvp = AlgorithmDefaultUtility.ConstrainItemTag(sourceField, targetField, true);
+					itemTag = AlgorithmDefaultUtility.ConstructItemTag(sourceField, targetField, true);
 				}
 				else
 				{
-					kvp = AlgorithmDefaultUtility.ConstrainItemTag(sourceField, targetField);
+					itemTag = AlgorithmDefaultUtility.ConstructItemTag(sourceField, targetField);
 				}
 			}
 			else
 			{
-				kvp = AlgorithmDefaultUtility.ConstrainItemTag(sourceField, targetField);
+				itemTag = AlgorithmDefaultUtility.ConstructItemTag(sourceField, targetField);
 			}
-			listBoxRoadMap.Items.Add(kvp);
+			listBoxRoadMap.Items.Add(itemTag);
 			// Mapping the same target again overwrites its RoadMap entry but adds a second list
 			// entry, so the count label follows the list, not the map.
-			RoadMap[targetField.Id] = kvp;
+			RoadMap[targetField.Id] = itemTag;
 			this.SetMappingCount(listBoxRoadMap.Items.Count);
 		}
 
@@ -228,7 +228,7 @@ namespace FTTXImportUtility
 
 		private void SetMappingCount(int count)
 		{
-			label3.Text = string.Format("Result: {0} mappings", count);
+			labelResult.Text = string.Format("Result: {0} mappings", count);
 		}
 
 		public SPList TargetList

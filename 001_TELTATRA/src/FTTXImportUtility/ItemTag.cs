@@ -3,7 +3,7 @@ using Microsoft.SharePoint;
 namespace FTTXImportUtility
 {
 	/// <summary>
-	/// This design-time items instances are used to bound data in the targetl ist fields, 
+	/// This design-time items instances are used to bound data in the target list fields, 
 	/// in the source fields and in the spread sheet for mapping the new data.
 	/// </summary>
 	internal class ItemTag

@@ -9,7 +9,7 @@ namespace FTTXImportUtility
     public class UCMap : UserControl
     {
         private IContainer components;
-        private Button button1;
+        private Button buttonRemove;
         private ComboBox comboBoxTarget;
         private ComboBox comboBoxSource;
 
@@ -37,7 +37,7 @@ namespace FTTXImportUtility
             comboBoxTarget.SetDataSource(targetCollection);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonRemove_Click(object sender, EventArgs e)
         {
             // Passes this row as sender, so a handler shared by several rows can tell which one
             // asked to be removed.
@@ -51,11 +51,11 @@ namespace FTTXImportUtility
         {
             get
             { 
-                return button1.Enabled;
+                return buttonRemove.Enabled;
             }
             set
             {
-                button1.Enabled = value;
+                buttonRemove.Enabled = value;
             }
         }
 
@@ -70,20 +70,20 @@ namespace FTTXImportUtility
 
         private void InitializeComponent()
         {
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonRemove = new System.Windows.Forms.Button();
             this.comboBoxTarget = new System.Windows.Forms.ComboBox();
             this.comboBoxSource = new System.Windows.Forms.ComboBox();
             this.SuspendLayout();
             // 
-            // button1
+            // buttonRemove
             // 
-            this.button1.Location = new System.Drawing.Point(228, 4);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(17, 21);
-            this.button1.TabIndex = 11;
-            this.button1.Text = "-";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonRemove.Location = new System.Drawing.Point(228, 4);
+            this.buttonRemove.Name = "buttonRemove";
+            this.buttonRemove.Size = new System.Drawing.Size(17, 21);
+            this.buttonRemove.TabIndex = 11;
+            this.buttonRemove.Text = "-";
+            this.buttonRemove.UseVisualStyleBackColor = true;
+            this.buttonRemove.Click += new System.EventHandler(this.buttonRemove_Click);
             // 
             // comboBoxTarget
             // 
@@ -105,7 +105,7 @@ namespace FTTXImportUtility
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.buttonRemove);
             this.Controls.Add(this.comboBoxTarget);
             this.Controls.Add(this.comboBoxSource);
             this.Name = "UCMap";

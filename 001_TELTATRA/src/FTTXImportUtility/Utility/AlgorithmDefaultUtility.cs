@@ -25,8 +25,7 @@ namespace FTTXImportUtility.Utility
 					if (listSource.Fields.ContainsField(field.Title))
 					{
 						var fieldSource = listSource.Fields[field.Title];
-						var itemTag =ConstrainItemTag(fieldSource, field);
-						oRoadMap[field.Id] = itemTag;
+						oRoadMap[field.Id] = ConstructItemTag(fieldSource, field);
 					}				
 				}
 			}
@@ -37,14 +36,13 @@ namespace FTTXImportUtility.Utility
 		/// Builds the display text, for example "Title (Title) -&gt; Name (Name)", from both titles
 		/// and internal names.
 		/// </summary>
-		public static ItemTag ConstrainItemTag(SPField sourceField, SPField targetField, bool ExtractTextOnlyFromLookUp = false)
+		public static ItemTag ConstructItemTag(SPField sourceField, SPField targetField, bool extractTextOnlyFromLookUp = false)
 		{
 			var message = "{0} ({1}) -> {2} ({3})";
 			var messageText = string.Format(message
 				, sourceField.Title, sourceField.InternalName
 				, targetField.Title, targetField.InternalName);
-			ItemTag itemTag = new ItemTag() { Text = messageText, TargetField = targetField, SourceField = sourceField, ExtractTextOnlyFromLookUp = ExtractTextOnlyFromLookUp }; ;
-			return itemTag;
+			return new ItemTag() { Text = messageText, TargetField = targetField, SourceField = sourceField, ExtractTextOnlyFromLookUp = extractTextOnlyFromLookUp };
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace FTTXImportUtility.Utility
 	static class ComboBoxUtility
 	{
 		/// <summary>
-		/// Set the the data source through collection
+		/// Set the data source through collection
 		/// </summary>
 		public static void SetDataSource(this ComboBox comboBox, ICollection collection)
 		{
@@ -41,12 +41,12 @@ namespace FTTXImportUtility.Utility
 		}
 
 		/// <summary>
-		/// Set the data source through collection and decide wheather the collection is appended to pre-existing items or not.
+		/// Set the data source through collection and decide whether the collection is appended to pre-existing items or not.
 		/// </summary>
-		public static void SetDataSource(this ComboBox comboBox, ICollection collection, string displayMember, string valueMember, bool AppendIems)
+		public static void SetDataSource(this ComboBox comboBox, ICollection collection, string displayMember, string valueMember, bool appendItems)
 		{
-			// optionaly cleared
-			if (!AppendIems)
+			// optionally cleared
+			if (!appendItems)
 			{
 				// Without clearing, repeated calls add the items again.
 				comboBox.Items.Clear();

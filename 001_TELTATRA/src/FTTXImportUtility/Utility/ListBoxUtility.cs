@@ -28,9 +28,9 @@ namespace FTTXImportUtility.Utility
         /// <summary>
         /// Only false clears the existing items first; true adds to them.
         /// </summary>
-        public static void SetDataSource(this ListBox listBox, ICollection collection, string displayMember, string valueMember, bool AppendIems)
+        public static void SetDataSource(this ListBox listBox, ICollection collection, string displayMember, string valueMember, bool appendItems)
         {
-           if (AppendIems == false)
+           if (appendItems == false)
            {
                listBox.Items.Clear();
                
