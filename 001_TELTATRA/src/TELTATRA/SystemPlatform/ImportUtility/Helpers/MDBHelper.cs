@@ -126,10 +126,10 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
             {
                 connection.Open();
 
-                DataTable oledbDataset;
+                DataTable tagnames;
                 DataTable digitalAssignments;
                 DataTable analogAssignments;
-                OleDbDataAdapter oledbDataAdapter;
+                OleDbDataAdapter tagnameAdapter;
                 OleDbDataAdapter digitalAssignmentAdapter;
                 OleDbDataAdapter analogAssignmentAdapter;
 
@@ -148,7 +148,7 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
 
                 // The three tables are loaded in full, so the adapters know their schemas when
                 // building rows and generating insert commands.
-                InitializeData("Tagname", connection, out oledbDataAdapter, out oledbDataset);
+                InitializeData("Tagname", connection, out tagnameAdapter, out tagnames);
                 InitializeData("Digital (Bitpick)", connection, out digitalAssignmentAdapter, out digitalAssignments);
                 InitializeData("Analog", connection, out analogAssignmentAdapter, out analogAssignments);
 
@@ -156,7 +156,7 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
                 {
                     // Every tag gets a Tagname row. The matching assignment row goes to Analog or
                     // Digital according to the tag's runtime type.
-                    oledbDataset.Rows.Add(BuildTagnameRow(oledbDataset, tag, group, autoAck));
+                    tagnames.Rows.Add(BuildTagnameRow(tagnames, tag, group, autoAck));
 
                     if (tag is AnalogTag)
                     {
@@ -172,7 +172,7 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
                 // commands that would never be used.
                 if (galaxyTags.Any())
                 {
-                    UpdateTable(oledbDataAdapter, oledbDataset);
+                    UpdateTable(tagnameAdapter, tagnames);
                 }
 
                 if (galaxyTags.OfType<DigitalTag>().Any())
@@ -320,8 +320,7 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
                 QuoteSuffix = "]"
             };
 
-            var insertCommand = cmdBuilder.GetInsertCommand();
-            adapter.InsertCommand = insertCommand;
+            adapter.InsertCommand = cmdBuilder.GetInsertCommand();
             adapter.Update(table);
         }
 
@@ -410,9 +409,9 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers
             return analogRow;
         }
 
-        private static DataRow BuildTagnameRow(DataTable oledbDataset, Tag tag, string groupName, AutoAck autoAck)
+        private static DataRow BuildTagnameRow(DataTable table, Tag tag, string groupName, AutoAck autoAck)
         {
-            var row = oledbDataset.NewRow();
+            var row = table.NewRow();
 
             row["szTagname"] = tag.Tagname;
             row["szDescription"] = tag.Description;

@@ -44,13 +44,13 @@ namespace TELTATRA.SystemPlatform.ImportUtility.GUI.Dialogs
         /// <param name="e">The <see cref="System.Windows.Input.MouseButtonEventArgs"/> instance containing the event data.</param>
         private void Galaxies_OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            var box = Galaxies.SelectedItem as string;
+            var galaxy = Galaxies.SelectedItem as string;
             // A double-click on an empty area or a non-string item leaves Galaxy unchanged and
             // keeps the dialog open.
-            if (string.IsNullOrEmpty(box)) return;
+            if (string.IsNullOrEmpty(galaxy)) return;
             var vm = DataContext as PageState;
             if (vm == null) return;
-            vm.Galaxy = box;
+            vm.Galaxy = galaxy;
             Close();
         }
 

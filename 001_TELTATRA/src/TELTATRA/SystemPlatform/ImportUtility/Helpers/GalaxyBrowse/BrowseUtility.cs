@@ -63,14 +63,14 @@ internal class BrowseUtility
 
                 // A field becomes a tag only if at least one of its alarms is enabled; numeric
                 // fields map to analog tags, every other type to digital.
-                foreach (var fv in o.Fields.Where(f => f.Alarms.Any(a => a.IsEnabled)))
+                foreach (var field in o.Fields.Where(f => f.Alarms.Any(a => a.IsEnabled)))
                 {
                     if (cancellationToken.IsCancellationRequested) break;
 
-                    if (fv.Type == Enumerations.FieldType.Analog)
-                        tags.Add(new AnalogTag(o, fv));
+                    if (field.Type == Enumerations.FieldType.Analog)
+                        tags.Add(new AnalogTag(o, field));
                     else
-                        tags.Add(new DigitalTag(o, fv));
+                        tags.Add(new DigitalTag(o, field));
                 }
 
                 // Objects without object-level alarms stop here, after their field tags were
@@ -89,8 +89,7 @@ internal class BrowseUtility
                         continue;
                 }
 
-                var a = o.Alarms.Where(alarm => alarm.IsEnabled);
-                tags.AddRange(from al in a
+                tags.AddRange(from al in o.Alarms.Where(alarm => alarm.IsEnabled)
                               select new DigitalTag(o, al));
             }
         }

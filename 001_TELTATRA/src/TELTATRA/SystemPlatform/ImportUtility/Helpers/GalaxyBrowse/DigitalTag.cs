@@ -34,7 +34,7 @@ namespace TELTATRA.SystemPlatform.ImportUtility.Helpers.GalaxyBrowse
         {
             Tagname = Itemname = galaxyObject.Tagname + "." + alarm.Name;
             Description = alarm.Message;
-            Area = Area = GetArea(galaxyObject);
+            Area = GetArea(galaxyObject);
             Alarm = new Alarm(alarm);
         }
 
