@@ -132,8 +132,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
             {
                 // GRAccess collections are 1-based, so the index runs from 1 to count inclusive.
                 IgObject gObject = objects[i];
-                LightGalaxyObject objectInfo = BuildLightweightObjectInfo(gObject);
-                objectInfos.Add(objectInfo);
+                objectInfos.Add(BuildLightweightObjectInfo(gObject));
                 Marshal.FinalReleaseComObject(gObject);
             }
             Marshal.FinalReleaseComObject(objects);
@@ -205,7 +204,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
             // extensions are read for every base type.
             if (ObjectType.UserDefined == curObject.BaseType)
             {
-                PopulatInstanceFieldAttributes(attributes, curObject);
+                PopulateInstanceFieldAttributes(attributes, curObject);
                 PopulateInheritedFieldAttributes(attributes, curObject);
             }
             PopulateAlarmExtensions(attributes, curObject);
@@ -230,20 +229,20 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
 
         private static void PopulateAlarmExtensions(IAttributes attributes, GalaxyObject curObject)
         {
-            var localAlarmExtensions = GetAlarmExtensionsFromAttributes("Extensions", attributes, "alarmextension");
+            var alarmExtensions = GetExtensionsFromAttributes("Extensions", attributes, "alarmextension");
             // Local extensions come first and inherited ones are appended after them. Nothing
             // removes duplicates, so a name present in both lists is added as a field twice.
-            localAlarmExtensions.AddRange(GetAlarmExtensionsFromAttributes("_InheritedExtensions", attributes, "alarmextension"));
-            foreach (var alarmName in localAlarmExtensions)
+            alarmExtensions.AddRange(GetExtensionsFromAttributes("_InheritedExtensions", attributes, "alarmextension"));
+            foreach (var alarmName in alarmExtensions)
             {
                 AddAlarmExtension(alarmName, curObject, attributes);
             }
 
-            var localAnalogExtensions = GetAlarmExtensionsFromAttributes("Extensions", attributes, "analogextension");
-            localAnalogExtensions.AddRange(GetAlarmExtensionsFromAttributes("_InheritedExtensions", attributes, "analogextension"));
+            var analogExtensions = GetExtensionsFromAttributes("Extensions", attributes, "analogextension");
+            analogExtensions.AddRange(GetExtensionsFromAttributes("_InheritedExtensions", attributes, "analogextension"));
             // Analog extensions whose name also appears as an alarm extension are skipped, so an
             // attribute carrying both kinds becomes a single Extension field and not two fields.
-            foreach (var extension in localAnalogExtensions.Except(localAlarmExtensions))
+            foreach (var extension in analogExtensions.Except(alarmExtensions))
             {
                 AddAnalogFieldAttribute(extension, attributes, curObject);
             }
@@ -262,9 +261,9 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
 
         private static void AddDiscreteFieldAttribute(string fieldAttributeName, IAttributes attributes, GalaxyObject galaxyObject)
         {
-            var localGalaxyField = new GalaxyField(fieldAttributeName, FieldType.Discrete) { Description = GetFieldDescription(fieldAttributeName, attributes) };
+            var field = new GalaxyField(fieldAttributeName, FieldType.Discrete) { Description = GetFieldDescription(fieldAttributeName, attributes) };
 
-            foreach (GalaxyAlarm alarm in localGalaxyField.Alarms)
+            foreach (GalaxyAlarm alarm in field.Alarms)
             {
                 switch (alarm.Type)
                 {
@@ -279,7 +278,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                 }
             }
 
-            galaxyObject.Fields.Add(localGalaxyField);
+            galaxyObject.Fields.Add(field);
         }
 
         /// <summary>
@@ -291,8 +290,8 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
         {
             try
             {
-                var localDesc = GetString(attributes, fieldAttributeName + ".Description");
-                return string.IsNullOrWhiteSpace(localDesc) ? GetString(attributes, fieldAttributeName + ".Desc") : localDesc;
+                var description = GetString(attributes, fieldAttributeName + ".Description");
+                return string.IsNullOrWhiteSpace(description) ? GetString(attributes, fieldAttributeName + ".Desc") : description;
             }
             catch (Exception)
             {
@@ -309,40 +308,40 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
 
         private static void AddAnalogFieldAttribute(string fieldAttributeName, IAttributes attributes, GalaxyObject galaxyObject)
         {
-            var localGalaxyField = new GalaxyField(fieldAttributeName, FieldType.Analog) { Description = GetFieldDescription(fieldAttributeName, attributes) };
+            var field = new GalaxyField(fieldAttributeName, FieldType.Analog) { Description = GetFieldDescription(fieldAttributeName, attributes) };
 
             // The level, rate-of-change and deviation gates are read once per field and shared by
             // the alarms in each group. The .Bad alarm below is ungated.
-            var localLevelAlarmed = GetBoolean(attributes, fieldAttributeName + ".LevelAlarmed");
-            var localRateOfChangeAlarmed = GetBoolean(attributes, fieldAttributeName + ".ROCAlarmed");
-            var localDeviationAlarmed = GetBoolean(attributes, fieldAttributeName + ".DeviationAlarmed");
-            foreach (GalaxyAlarm alarm in localGalaxyField.Alarms)
+            var levelAlarmed = GetBoolean(attributes, fieldAttributeName + ".LevelAlarmed");
+            var rateOfChangeAlarmed = GetBoolean(attributes, fieldAttributeName + ".ROCAlarmed");
+            var deviationAlarmed = GetBoolean(attributes, fieldAttributeName + ".DeviationAlarmed");
+            foreach (GalaxyAlarm alarm in field.Alarms)
             {
                 switch (alarm.Type)
                 {
                     case AlarmType.FieldHiHi:
-                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".HiHi", localLevelAlarmed);
+                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".HiHi", levelAlarmed);
                         break;
                     case AlarmType.FieldHi:
-                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Hi", localLevelAlarmed);
+                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Hi", levelAlarmed);
                         break;
                     case AlarmType.FieldLo:
-                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Lo", localLevelAlarmed);
+                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Lo", levelAlarmed);
                         break;
                     case AlarmType.FieldLoLo:
-                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".LoLo", localLevelAlarmed);
+                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".LoLo", levelAlarmed);
                         break;
                     case AlarmType.FieldROCUp:
-                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Roc.IncreasingHi", localRateOfChangeAlarmed);
+                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Roc.IncreasingHi", rateOfChangeAlarmed);
                         break;
                     case AlarmType.FieldROCDown:
-                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Roc.DecreasingHi", localRateOfChangeAlarmed);
+                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Roc.DecreasingHi", rateOfChangeAlarmed);
                         break;
                     case AlarmType.FieldDeviationMajor:
-                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Dev.Major", localDeviationAlarmed);
+                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Dev.Major", deviationAlarmed);
                         break;
                     case AlarmType.FieldDeviationMinor:
-                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Dev.Minor", localDeviationAlarmed);
+                        PopulateAlarm(alarm, attributes, fieldAttributeName + ".Dev.Minor", deviationAlarmed);
                         break;
                     case AlarmType.FieldBad:
                         PopulateAlarm(alarm, attributes, fieldAttributeName + ".Bad");
@@ -350,10 +349,10 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                 }
             }
 
-            galaxyObject.Fields.Add(localGalaxyField);
+            galaxyObject.Fields.Add(field);
         }
 
-        private static List<string> GetAlarmExtensionsFromAttributes(string attribute, IAttributes attributes, string extensionType)
+        private static List<string> GetExtensionsFromAttributes(string attribute, IAttributes attributes, string extensionType)
         {
             var xmlString = GetString(attributes, attribute);
             var xmlDoc = XDocument.Parse(xmlString);
@@ -389,7 +388,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
             }
         }
 
-        private static void PopulatInstanceFieldAttributes(IAttributes attributes, GalaxyObject curObject)
+        private static void PopulateInstanceFieldAttributes(IAttributes attributes, GalaxyObject curObject)
         {
             // UserAttrData holds the XML list of attributes defined on this instance itself.
             // Inherited ones are read separately.
@@ -565,7 +564,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
 
         private static void PopulateAppEngineAlarms(GalaxyObject galaxyObject, IAttributes attributes)
         {
-            var localRedundancyEnabled = GetBoolean(attributes, "Redundancy.Enabled");
+            var redundancyEnabled = GetBoolean(attributes, "Redundancy.Enabled");
             foreach (GalaxyAlarm alarm in galaxyObject.Alarms)
             {
                 switch(alarm.Type)
@@ -585,13 +584,13 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                     case AlarmType.AppEngineStandbyNotReady:
                         // The standby and failover alarms are gated on Redundancy.Enabled. A
                         // non-redundant engine reports them as disabled with priority 500.
-                        PopulateAlarm(alarm, attributes, "Redundancy.StandbyNotReady", localRedundancyEnabled);
+                        PopulateAlarm(alarm, attributes, "Redundancy.StandbyNotReady", redundancyEnabled);
                         break;
                     case AlarmType.AppEngineStandbyUnavailable:
-                        PopulateAlarm(alarm, attributes, "Redundancy.StandbyUnavailable", localRedundancyEnabled);
+                        PopulateAlarm(alarm, attributes, "Redundancy.StandbyUnavailable", redundancyEnabled);
                         break;
                     case AlarmType.AppEngineFailover:
-                        PopulateAlarm(alarm, attributes, "Redundancy.FailoverOccurred", localRedundancyEnabled);
+                        PopulateAlarm(alarm, attributes, "Redundancy.FailoverOccurred", redundancyEnabled);
                         break;
                 }
             }
@@ -645,9 +644,9 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
 
         private static void PopulateDiscreteDeviceAlarms(GalaxyObject galaxyObject, IAttributes attributes)
         {
-            var localStatsEnabled = GetBoolean(attributes, "Stats.Enabled");
-            var localIsActive2enabled = GetBoolean(attributes, "EnableStateActive2");
-            var localHasCMD = GetBoolean(attributes, "HasCMD");
+            var statsEnabled = GetBoolean(attributes, "Stats.Enabled");
+            var active2Enabled = GetBoolean(attributes, "EnableStateActive2");
+            var hasCMD = GetBoolean(attributes, "HasCMD");
             foreach (var alarm in galaxyObject.Alarms)
             {
                 switch (alarm.Type)
@@ -656,16 +655,16 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                         PopulateAlarm(alarm, attributes, "PV.IsActive1");
                         break;
                     case AlarmType.DiscreteDeviceActive2:
-                        PopulateAlarm(alarm, attributes, "PV.IsActive2", localIsActive2enabled);
+                        PopulateAlarm(alarm, attributes, "PV.IsActive2", active2Enabled);
                         break;
                     case AlarmType.DiscreteDeviceActive1Duration:
-                        PopulateAlarm(alarm, attributes, "Stats.Active1DurationAlarm", localStatsEnabled);
+                        PopulateAlarm(alarm, attributes, "Stats.Active1DurationAlarm", statsEnabled);
                         break;
                     case AlarmType.DiscreteDeviceActive2Duration:
                         // Active2 duration needs both state Active2 and statistics to be enabled.
                         // The non-short-circuit & still reads both flags, but both are already
                         // read above.
-                        PopulateAlarm(alarm, attributes, "Stats.Active2DurationAlarm", localIsActive2enabled & localStatsEnabled);
+                        PopulateAlarm(alarm, attributes, "Stats.Active2DurationAlarm", active2Enabled & statsEnabled);
                         break;
                     case AlarmType.DiscreteDeviceFault:
                         PopulateAlarm(alarm, attributes, "PV.IsNull");
@@ -673,10 +672,10 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                     case AlarmType.DiscreteDeviceUncommandedChange:
                         // The uncommanded change and command timeout alarms only apply when the
                         // device has a command (HasCMD).
-                        PopulateAlarm(alarm, attributes, "UncommandedChangeAlarm", localHasCMD);
+                        PopulateAlarm(alarm, attributes, "UncommandedChangeAlarm", hasCMD);
                         break;
                     case AlarmType.DiscreteDeviceCommandTimeout:
-                        PopulateAlarm(alarm, attributes, "CmdTimeoutAlarm", localHasCMD);
+                        PopulateAlarm(alarm, attributes, "CmdTimeoutAlarm", hasCMD);
                         break;
                 }
             }
@@ -684,36 +683,36 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
 
         private static void PopulateAnalogDeviceAlarms(GalaxyObject galaxyObject, IAttributes attributes)
         {
-            var localLevelAlarmed = GetBoolean(attributes, "PV.LevelAlarmed");
-            var localRateofChangeAlarmed = GetBoolean(attributes, "PV.ROCAlarmed");
-            var localDeviationAlarmed = GetBoolean(attributes, "PV.DevAlarmed");
+            var levelAlarmed = GetBoolean(attributes, "PV.LevelAlarmed");
+            var rateOfChangeAlarmed = GetBoolean(attributes, "PV.ROCAlarmed");
+            var deviationAlarmed = GetBoolean(attributes, "PV.DevAlarmed");
             foreach (var alarm in galaxyObject.Alarms)
             {
                 switch (alarm.Type)
                 {
                     case AlarmType.AnalogDeviceHiHi:
-                        PopulateAlarm(alarm, attributes, "HiHi", localLevelAlarmed);
+                        PopulateAlarm(alarm, attributes, "HiHi", levelAlarmed);
                         break;
                     case AlarmType.AnalogDeviceHi:
-                        PopulateAlarm(alarm, attributes, "Hi", localLevelAlarmed);
+                        PopulateAlarm(alarm, attributes, "Hi", levelAlarmed);
                         break;
                     case AlarmType.AnalogDeviceLo:
-                        PopulateAlarm(alarm, attributes, "Lo", localLevelAlarmed);
+                        PopulateAlarm(alarm, attributes, "Lo", levelAlarmed);
                         break;
                     case AlarmType.AnalogDeviceLoLo:
-                        PopulateAlarm(alarm, attributes, "LoLo", localLevelAlarmed);
+                        PopulateAlarm(alarm, attributes, "LoLo", levelAlarmed);
                         break;
                     case AlarmType.AnalogDeviceROCUp:
-                        PopulateAlarm(alarm, attributes, "PV.Roc.IncreasingHi", localRateofChangeAlarmed);
+                        PopulateAlarm(alarm, attributes, "PV.Roc.IncreasingHi", rateOfChangeAlarmed);
                         break;
                     case AlarmType.AnalogDeviceROCDown:
-                        PopulateAlarm(alarm, attributes, "PV.Roc.DecreasingHi", localRateofChangeAlarmed);
+                        PopulateAlarm(alarm, attributes, "PV.Roc.DecreasingHi", rateOfChangeAlarmed);
                         break;
                     case AlarmType.AnalogDeviceDeviationMajor:
-                        PopulateAlarm(alarm, attributes, "PV.Dev.Major", localDeviationAlarmed);
+                        PopulateAlarm(alarm, attributes, "PV.Dev.Major", deviationAlarmed);
                         break;
                     case AlarmType.AnalogDeviceDeviationMinor:
-                        PopulateAlarm(alarm, attributes, "PV.Dev.Minor", localDeviationAlarmed);
+                        PopulateAlarm(alarm, attributes, "PV.Dev.Minor", deviationAlarmed);
                         break;
                     case AlarmType.AnalogDeviceBadPV:
                         PopulateAlarm(alarm, attributes, "PV.Bad");
