@@ -1,6 +1,6 @@
 // Stand-in for part of the ArchestrA GRAccess COM type library, which only a galaxy repository
 // node installs and no package serves. These are the base interfaces that the interop interfaces
-// in ArchestrA/GRAccess/ArchestraGRAccessLib.cs extend; nothing calls a member of theirs.
+// in src/ArchestrA/GRAccess/ArchestraGRAccessLib.cs extend; nothing calls a member of theirs.
 namespace ArchestrA.GRAccess
 {
 	public interface IAttribute12 { }
