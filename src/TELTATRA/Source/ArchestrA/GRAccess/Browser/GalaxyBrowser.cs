@@ -50,10 +50,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
             }
             finally
             {
-                if (galaxies != null)
-                    Marshal.FinalReleaseComObject(galaxies);
-                if (app != null)
-                    Marshal.FinalReleaseComObject(app);
+                Release(galaxies, app);
             }
             return galaxyNames;
         }
@@ -76,11 +73,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
             finally
             {
                 // Released on the error path too, so a failed login or read leaks no COM object.
-                if (galaxy != null)
-                    Marshal.FinalReleaseComObject(galaxy);
-                if (galaxies != null)
-                    Marshal.FinalReleaseComObject(galaxies);
-                Marshal.FinalReleaseComObject(app);
+                Release(galaxy, galaxies, app);
             }
 
             return objectInfos;
@@ -109,11 +102,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
             finally
             {
                 // Released on the error path too, as in GetLightObjectInfos.
-                if (galaxy != null)
-                    Marshal.FinalReleaseComObject(galaxy);
-                if (galaxies != null)
-                    Marshal.FinalReleaseComObject(galaxies);
-                Marshal.FinalReleaseComObject(app);
+                Release(galaxy, galaxies, app);
             }
 
             return objectInfos;
@@ -798,6 +787,18 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                 throw new NullReferenceException($"Unable to find galaxy: {galaxyName}");
             }
             galaxy.Login(username, password);
+        }
+
+        /// <summary>
+        /// Releases each COM object in the order given, skipping those never obtained.
+        /// </summary>
+        private static void Release(params object[] comObjects)
+        {
+            foreach (var comObject in comObjects)
+            {
+                if (comObject != null)
+                    Marshal.FinalReleaseComObject(comObject);
+            }
         }
 
         /// <summary>
