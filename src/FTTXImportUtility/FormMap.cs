@@ -90,9 +90,9 @@ namespace FTTXImportUtility
 			// rebuild below does not.
 			RoadMap = AlgorithmDefaultUtility.GetDefaultRoadMap(_targetList, _sourceList);
 			listBoxRoadMap.Items.Clear();
-			foreach (var itm in RoadMap.Keys)
+			foreach (var targetId in RoadMap.Keys)
 			{
-				listBoxRoadMap.Items.Add(RoadMap[itm]);
+				listBoxRoadMap.Items.Add(RoadMap[targetId]);
 			}
 		}
 
