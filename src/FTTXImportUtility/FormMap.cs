@@ -79,6 +79,11 @@ namespace FTTXImportUtility
 
 		private void buttonRemoveAll_Click(object sender, EventArgs e)
 		{
+			ClearMappings();
+		}
+
+		private void ClearMappings()
+		{
 			listBoxRoadMap.Items.Clear();
 			RoadMap.Clear();
 			this.SetMappingCount(0);
@@ -215,9 +220,7 @@ namespace FTTXImportUtility
 		{
 			SourceList = sourceList;
 			TargetList = targetList;
-			listBoxRoadMap.Items.Clear();
-			RoadMap.Clear();
-			this.SetMappingCount(0);
+			ClearMappings();
 			FillLists();
 		}
 
