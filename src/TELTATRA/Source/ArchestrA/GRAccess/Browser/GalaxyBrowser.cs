@@ -43,8 +43,7 @@ namespace TELTATRA.Source.ArchestrA.GRAccess.Browser
                     {
                         // Each galaxy is released as soon as its name is copied, so only the name
                         // outlives the loop.
-                        if (galaxy != null)
-                            Marshal.FinalReleaseComObject(galaxy);
+                        Release(galaxy);
                     }
                 }
             }
